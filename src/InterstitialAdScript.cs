@@ -1,0 +1,85 @@
+using System;
+using System.Collections;
+using GoogleMobileAds.Api;
+using UnityEngine;
+
+public class InterstitialAdScript : MonoBehaviour
+{
+    private InterstitialAd interstitialAd;
+    private string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+
+    [SerializeField]
+    int LoadTime = 60;
+    private void Start()
+    {
+        interstitialAd = new InterstitialAd(adUnitId);
+
+
+        interstitialAd.OnAdClosed += İnterstitialAd_OnAdClosed;
+        interstitialAd.OnAdFailedToLoad += İnterstitialAd_OnAdFailedToLoad;
+        interstitialAd.OnAdOpening += İnterstitialAd_OnAdOpening;
+
+        StartCoroutine(AdLoadTime(LoadTime / 2f));
+    }
+
+    bool CheckNetworkConnection()
+    {
+        if (Application.internetReachability == NetworkReachability.NotReachable)
+        {
+            return false;
+        }
+        return true;
+    }
+    IEnumerator AdLoadTime(float _time)
+    {
+        yield return new WaitForSeconds(_time);
+        LoadinterstitialAd();
+    }
+    void LoadinterstitialAd()
+    {
+        if (CheckNetworkConnection() == false)
+        {
+            return;
+        }
+
+        interstitialAd.LoadAd(new AdRequest.Builder().Build());
+    }
+
+    public void ShowinterstitialAd()
+    {
+
+        if (interstitialAd.IsLoaded() == false || CheckNetworkConnection() == false)
+        {
+            return;
+        }
+        interstitialAd.Show();
+
+    }
+
+    public void DestroyinterstitialAd()
+    {
+        if (interstitialAd.IsLoaded())
+        {
+            interstitialAd.Destroy();
+        }
+    }
+
+
+    private void İnterstitialAd_OnAdOpening(object sender, EventArgs e)
+    {
+        Time.timeScale = 0;
+    }
+
+    private void İnterstitialAd_OnAdFailedToLoad(object sender, AdFailedToLoadEventArgs e)
+    {
+        LoadinterstitialAd();
+
+    }
+
+    private void İnterstitialAd_OnAdClosed(object sender, EventArgs e)
+    {
+        Time.timeScale = 1;
+        StartCoroutine(AdLoadTime(LoadTime));
+
+    }
+}
