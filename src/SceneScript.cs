@@ -149,6 +149,7 @@ public class SceneScript : MonoBehaviour {
 
 			LoadDataBase ();
 			CallScene (LocalSceneNumber);
+			MenuSceneActive = false;
 
 		}
 
