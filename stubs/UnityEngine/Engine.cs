@@ -218,7 +218,8 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (var b in behaviours.ToList().Where(b => b.live && !b.started))
+            // Start comes before the first Update, also for what a Start turns on.
+            for (Behaviour b; (b = behaviours.FirstOrDefault(x => x.live && !x.started)) != null;)
             {
                 b.started = true;
                 Call(b, "Start");
