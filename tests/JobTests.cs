@@ -219,6 +219,8 @@ public class JobTests
     public void ExplosiveBoxExplodesOnAHardHitAndPushesBodies()
     {
         using var play = new Play(Play.Player(2, 0));
+        play.Do("hit ExplosiveBox Can_Green_Thick");
+        Assert.NotNull(Play.Find("ExplosiveBox"));
         play.Do("down Launcher 500 500", "drag 300 500", "up");
         Assert.Contains("Sound: ExplosionBomb", play.Do("hit ExplosiveBox Ball0(Clone)"));
         Assert.Null(Play.Find("ExplosiveBox"));
