@@ -203,9 +203,11 @@ public static class Scene
         touch.CurrentScene = Make("CurrentScene").transform;
         touch.SelectedBall = Each(8, Ball);
         touch.Hook = Host.Prefab("Hook");
+        touch.Hook.layer = 10;
         Add<SpriteRenderer>(touch.Hook);
         for (int i = 0; i < 3; i++) Make("Arrow" + i, touch.Hook).transform.localPosition = new Vector3(0.2f * (i + 1), 0f);
         touch.BeamCircle = Host.Prefab("BeamCircle");
+        touch.BeamCircle.layer = 12;
         Add<Animator>(touch.BeamCircle);
 
         var clouds = Add<CloudAnim>(Make("Clouds"));
