@@ -179,7 +179,6 @@ namespace UnityEngine
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public void SetVector(string name, Vector3 value) => values[name] = value;
         public void SetFloat(string name, float value) => values[name] = value;
-        public float GetFloat(string name) => values.TryGetValue(name, out var v) ? (float)v : 0f;
     }
 
     public static class Graphics
@@ -214,7 +213,6 @@ namespace UnityEngine
     {
         float alpha = 1f;
         public void SetAlpha(float value) => alpha = value;
-        public float GetAlpha() => alpha;
     }
 
     public static class RectTransformUtility
@@ -234,11 +232,8 @@ namespace UnityEngine
 
         public class LocalUser
         {
-            public bool authenticated;
-
             public void Authenticate(Action<bool> callback)
             {
-                authenticated = true;
                 Debug.Log("Play Games: signed in");
                 callback(true);
             }
