@@ -1122,7 +1122,7 @@ public class SceneScript : MonoBehaviour {
 		
 	private void StarDeActive(){
 
-		if (Db_Scene_Star_BackUp[LocalSceneNumber] == 1)
+		if (LocalSceneNumber == 30 || Db_Scene_Star_BackUp[LocalSceneNumber] == 1)
 			return;
 		
 		Db_Scene_Star[LocalSceneNumber]=0;

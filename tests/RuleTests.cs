@@ -84,6 +84,7 @@ public class RuleTests
         Assert.Null(Play.Find("Level(Clone)"));
         Assert.Equal(30, play.Saved("LastSceneNumber"));
         Assert.Contains("Achievement: ACHIEVEMENT_ALL_STARS_ID 100", log);
+        Assert.DoesNotContain("Error:", log);
         Assert.False(Scene.Game.scoreText.gameObject.activeSelf);
     }
 
