@@ -151,7 +151,14 @@ public static class Scene
         Label("Best", preview, "BEST: ");
         Picture("Star", preview, false);
         game.MenuSceneCanvasGameObject = preview;
-        Click("MenuScene(Clone)", g => g.GetComponent<MenuPanelClickScript>().OnClick());
+        // On a device a tap on a preview lands on SceneControl's screen-wide collider too.
+        Click("MenuScene(Clone)", g =>
+        {
+            Host.Send(game.gameObject, "OnMouseDown");
+            Host.Frame();
+            Host.Send(game.gameObject, "OnMouseUp");
+            g.GetComponent<MenuPanelClickScript>().OnClick();
+        });
         game.SceneSprites = Blanks("Level", 30);
         game.MenuPanelSprite = new[] { Blank("PanelOpen"), Blank("PanelLocked") };
         var level = Level(0);

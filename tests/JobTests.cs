@@ -50,6 +50,8 @@ public class JobTests
         play.Do("click 1", "wait 2");
         Assert.Equal(0, SceneScript.LocalSceneNumber);
         Assert.Equal(1f, Play.Find("3").transform.localScale.x, 3);
+        play.Do("click 5", "wait 5", "click MenuTop", "wait 2");
+        Assert.Equal("Level: 5/30", Scene.Game.LevelText.text);
     }
 
     [Fact]
