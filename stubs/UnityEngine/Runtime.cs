@@ -41,7 +41,11 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save() => File.WriteAllLines(path ?? "playerprefs.txt", Values().Select(p => p.Key + "=" + p.Value));
+        public static void Save()
+        {
+            var saved = Values();
+            File.WriteAllLines(path, saved.Select(p => p.Key + "=" + p.Value));
+        }
     }
 
     public static class Input
