@@ -231,7 +231,8 @@ namespace UnityEngine
                 if (t.owner == null || !t.owner.destroyed) t.run();
             }
             Each("LateUpdate");
-            if (Camera.main != null) Send(Camera.main.gameObject, "OnRenderImage", new[] { new RenderTexture(), new RenderTexture() });
+            var camera = Camera.main;
+            if (camera != null) Send(camera.gameObject, "OnRenderImage", new[] { new RenderTexture(), new RenderTexture() });
             foreach (var t in timers.Where(x => x.kind == Kind.Kill && Due(x)).ToList())
             {
                 timers.Remove(t);
