@@ -79,6 +79,12 @@ public class InterstitialAdScript : MonoBehaviour
     private void İnterstitialAd_OnAdClosed(object sender, EventArgs e)
     {
         Time.timeScale = 1;
+        // An interstitial is one-time-use: the shown one is destroyed and a new one loads the next ad.
+        interstitialAd.Destroy();
+        interstitialAd = new InterstitialAd(adUnitId);
+        interstitialAd.OnAdClosed += İnterstitialAd_OnAdClosed;
+        interstitialAd.OnAdFailedToLoad += İnterstitialAd_OnAdFailedToLoad;
+        interstitialAd.OnAdOpening += İnterstitialAd_OnAdOpening;
         StartCoroutine(AdLoadTime(LoadTime));
 
     }

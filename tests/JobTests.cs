@@ -294,7 +294,9 @@ public class JobTests
         Assert.Equal(1f, Time.timeScale);
         Assert.DoesNotContain("InterstitialAd loaded", play.Do("wait 59"));
         Assert.Contains("InterstitialAd loaded", play.Do("wait 1"));
-        Assert.Contains("RewardBasedVideoAd shown", play.Do("click Menu", "wait 1", "click RewardedVideo"));
+        log = play.Do("click Menu", "wait 1", "click RewardedVideo");
+        Assert.Contains("InterstitialAd shown", log);
+        Assert.Contains("RewardBasedVideoAd shown", log);
         Assert.Contains("BannerView destroyed", play.Do("click Settings", "click Reset"));
     }
 

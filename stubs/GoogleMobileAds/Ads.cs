@@ -1,5 +1,6 @@
 // Stand-in for the mobile ads SDK (not the SDK itself): no ad is fetched or shown. LoadAd loads at
-// once, Show opens and closes the ad and uses it up, and each step is logged through Debug.Log.
+// once, Show opens and closes the ad and uses it up, and each step is logged through Debug.Log. An
+// interstitial is one-time-use, as in the SDK: once shown it loads no other ad.
 using System;
 using UnityEngine;
 
@@ -24,12 +25,18 @@ namespace GoogleMobileAds.Api
 
     public class Ad
     {
-        bool loaded;
+        bool loaded, usedUp;
+        protected bool oneTimeUse;
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
         public void LoadAd(AdRequest request)
         {
+            if (usedUp)
+            {
+                Debug.Log(GetType().Name + " used up: not loaded");
+                return;
+            }
             loaded = true;
             Debug.Log(GetType().Name + " loaded");
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
@@ -41,6 +48,7 @@ namespace GoogleMobileAds.Api
         {
             Debug.Log(GetType().Name + " shown");
             loaded = false;
+            usedUp = oneTimeUse;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
@@ -56,7 +64,7 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd : Ad
     {
-        public InterstitialAd(string adUnitId) { }
+        public InterstitialAd(string adUnitId) { oneTimeUse = true; }
     }
 
     public class RewardBasedVideoAd : Ad
