@@ -60,6 +60,14 @@ public class RewardBasedVideoAdScript : MonoBehaviour
     }
 
 
+    // The ad is one shared instance: a destroyed script (the scene reloaded) takes its handlers off it.
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdClosed -= RewardBaseVideoAd_OnAdClosed;
+        RewardBasedVideoAd.Instance.OnAdFailedToLoad -= RewardBaseVideoAd_OnAdFailedToLoad;
+        RewardBasedVideoAd.Instance.OnAdOpening -= RewardBaseVideoAd_OnAdOpening;
+    }
+
     private void RewardBaseVideoAd_OnAdOpening(object sender, EventArgs e)
     {
         Time.timeScale = 0;

@@ -323,7 +323,11 @@ namespace UnityEngine
             foreach (var c in g.components.ToList())
             {
                 c.destroyed = true;
-                if (c is Behaviour b) Refresh(b);
+                if (c is Behaviour b)
+                {
+                    Refresh(b);
+                    if (b.awake) Call(b, "OnDestroy");
+                }
             }
             objects.Remove(g);
             behaviours.RemoveAll(b => b.gameObject == g);
