@@ -19,7 +19,7 @@ public class VortexScript : MonoBehaviour
     [Range(0f, 3f)]
     public float vortexDestroyDistance = 2f;
     private GameObject ExplosionEffectGameObject;
-    public static int destroyThis = 0;
+    public static int destroyThis = 1;
     private Camera mainCamera;
     private Vector3 vortexPosition;
     private float vortexLocalTimer;

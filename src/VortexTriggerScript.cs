@@ -6,7 +6,7 @@ public class VortexTriggerScript : MonoBehaviour
     /// A shared counter. Each vortex records its value once, then fades out when the counter rises
     /// above that value.
     /// </summary>
-    public static int destroyThis = 0;
+    public static int destroyThis = 1;
 
     Transform CurrentScene;
     GameObject VortexEffectGameObject;
@@ -57,7 +57,7 @@ public class VortexTriggerScript : MonoBehaviour
     {
 
         if (gameObject.layer == 11) return;
-        // The snapshot and the achievement unlock repeat every frame while destroyThis is still 0.
+        // The snapshot and the achievement unlock run once: destroyThis starts at 1 and only rises.
         if (ballCount == 0)
         {
             ballCount = destroyThis;
