@@ -1533,8 +1533,8 @@ public class SceneScript : MonoBehaviour {
 						
 						LevelButtonsScale[0] = new Vector3(1.6f,1.6f,1);
 						LevelButtonsScale[1] = new Vector3(1,1,1);
-						LevelButtonsPosition[0].y = -230f;
-						LevelButtonsPosition[1].y = -215f;
+						LevelButtonsPosition[0].y = -215f;
+						LevelButtonsPosition[1].y = -230f;
 						
 					}
 					
@@ -1556,8 +1556,8 @@ public class SceneScript : MonoBehaviour {
 						
 						LevelButtonsScale[0] = new Vector3(1.6f,1.6f,1);
 						LevelButtonsScale[1] = new Vector3(1,1,1);
-						LevelButtonsPosition[0].y = -230f;
-						LevelButtonsPosition[1].y = -215f;
+						LevelButtonsPosition[0].y = -215f;
+						LevelButtonsPosition[1].y = -230f;
 						
 					}
 	
