@@ -15,9 +15,9 @@ public class InterstitialAdScript : MonoBehaviour
         interstitialAd = new InterstitialAd(adUnitId);
 
 
-        interstitialAd.OnAdClosed += İnterstitialAd_OnAdClosed;
-        interstitialAd.OnAdFailedToLoad += İnterstitialAd_OnAdFailedToLoad;
-        interstitialAd.OnAdOpening += İnterstitialAd_OnAdOpening;
+        interstitialAd.OnAdClosed += InterstitialAd_OnAdClosed;
+        interstitialAd.OnAdFailedToLoad += InterstitialAd_OnAdFailedToLoad;
+        interstitialAd.OnAdOpening += InterstitialAd_OnAdOpening;
 
         StartCoroutine(AdLoadTime(LoadTime / 2f));
     }
@@ -65,26 +65,26 @@ public class InterstitialAdScript : MonoBehaviour
     }
 
 
-    private void İnterstitialAd_OnAdOpening(object sender, EventArgs e)
+    private void InterstitialAd_OnAdOpening(object sender, EventArgs e)
     {
         Time.timeScale = 0;
     }
 
-    private void İnterstitialAd_OnAdFailedToLoad(object sender, AdFailedToLoadEventArgs e)
+    private void InterstitialAd_OnAdFailedToLoad(object sender, AdFailedToLoadEventArgs e)
     {
         LoadinterstitialAd();
 
     }
 
-    private void İnterstitialAd_OnAdClosed(object sender, EventArgs e)
+    private void InterstitialAd_OnAdClosed(object sender, EventArgs e)
     {
         Time.timeScale = 1;
         // An interstitial is one-time-use: the shown one is destroyed and a new one loads the next ad.
         interstitialAd.Destroy();
         interstitialAd = new InterstitialAd(adUnitId);
-        interstitialAd.OnAdClosed += İnterstitialAd_OnAdClosed;
-        interstitialAd.OnAdFailedToLoad += İnterstitialAd_OnAdFailedToLoad;
-        interstitialAd.OnAdOpening += İnterstitialAd_OnAdOpening;
+        interstitialAd.OnAdClosed += InterstitialAd_OnAdClosed;
+        interstitialAd.OnAdFailedToLoad += InterstitialAd_OnAdFailedToLoad;
+        interstitialAd.OnAdOpening += InterstitialAd_OnAdOpening;
         StartCoroutine(AdLoadTime(LoadTime));
 
     }
