@@ -68,11 +68,10 @@ public class TouchScript : MonoBehaviour
             TouchUseAtTarget = true;
 
             mouseDownPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            Quaternion quaternion = Quaternion.identity;
 
-            CurrentBallGameObject = Instantiate(SelectedBall[ToogleBallButtons.selectedBall], mouseDownPosition, quaternion) as GameObject;
-            CurrentHookGameObject = Instantiate(Hook, mouseDownPosition, quaternion) as GameObject;
-            CurrentBeamCircleGameObject = Instantiate(BeamCircle, mouseDownPosition, quaternion) as GameObject;
+            CurrentBallGameObject = Instantiate(SelectedBall[ToogleBallButtons.selectedBall], mouseDownPosition, Quaternion.identity);
+            CurrentHookGameObject = Instantiate(Hook, mouseDownPosition, Quaternion.identity);
+            CurrentBeamCircleGameObject = Instantiate(BeamCircle, mouseDownPosition, Quaternion.identity);
 
             CurrentBallGameObject.layer = 11;
 
@@ -85,14 +84,12 @@ public class TouchScript : MonoBehaviour
                 IsBallVortex = CurrentBallGameObject;
             }
 
-            Vector3 vector3 = CurrentBallGameObject.transform.localScale;
-            CurrentHookGameObject.transform.localScale = vector3;
-            CurrentBeamCircleGameObject.transform.localScale = vector3;
+            CurrentHookGameObject.transform.localScale = CurrentBallGameObject.transform.localScale;
+            CurrentBeamCircleGameObject.transform.localScale = CurrentBallGameObject.transform.localScale;
 
             CurrentBallGameObject.transform.parent = CurrentScene;
-            Transform transform = CurrentBallGameObject.transform;
-            CurrentHookGameObject.transform.parent = transform;
-            CurrentBeamCircleGameObject.transform.parent = transform;
+            CurrentHookGameObject.transform.parent = CurrentBallGameObject.transform;
+            CurrentBeamCircleGameObject.transform.parent = CurrentBallGameObject.transform;
 
             try
             {
@@ -100,7 +97,7 @@ public class TouchScript : MonoBehaviour
                 HookLineSprite = CurrentHookGameObject.GetComponent<SpriteRenderer>();
                 for (int i = 0; i < 3; i++)
                 {
-                    CurrentHookArrowTransform[i] = CurrentHookGameObject.transform.GetChild(i).transform;
+                    CurrentHookArrowTransform[i] = CurrentHookGameObject.transform.GetChild(i);
                     if (CurrentHookArrowTransform[i] != null)
                     {
                         hookArrowPositionX[i] = CurrentHookArrowTransform[i].localPosition.x;
