@@ -31,18 +31,18 @@ public class ToggleInfoButtonsScript : MonoBehaviour
     /// Exterminator writes slot 4 and the Vortex writes slot 3.
     /// </summary>
     float[] Percent = new float[5];
-    int elseCounter;
+    int unselectedCount;
 
 
     void Start()
     {
-        int getData = 0;
+        int index = 0;
         selectedInfoBall = 0;
         foreach (var item in ToogleImage)
         {
-            FixIt(item, getData);
-            SizeIt(item, getData);
-            getData++;
+            FixIt(item, index);
+            SizeIt(item, index);
+            index++;
         }
 
         // Start always selects ball 0, whatever the loop above matched.
@@ -135,34 +135,34 @@ public class ToggleInfoButtonsScript : MonoBehaviour
     void ProgressBarEvent(bool active)
     {
         if (!active) return;
-        int num = 0, counter = 0;
+        int index = 0, filledCount = 0;
         foreach (var item in ProgressBarsImage)
         {
-            if (item.fillAmount < Percent[num])
+            if (item.fillAmount < Percent[index])
                 item.fillAmount += Time.deltaTime * 0.75f;
             else
-                counter++;
-            num++;
+                filledCount++;
+            index++;
 
         }
         // Stops only once all five bars have reached their targets.
-        if (counter == 5)
+        if (filledCount == 5)
             progressBarActive = false;
     }
 
     public void OnClick()
     {
-        int getData = 0;
-        elseCounter = 0;
+        int index = 0;
+        unselectedCount = 0;
         foreach (var item in ToogleImage)
         {
-            FixIt(item, getData);
-            SizeIt(item, getData);
-            getData++;
+            FixIt(item, index);
+            SizeIt(item, index);
+            index++;
         }
         // A count of 5 means no toggle is the selected object, because every one took the else
         // branch in SizeIt. The previous ball is then shown again and the bars are recalculated.
-        if (elseCounter == 5)
+        if (unselectedCount == 5)
         {
             FixIt(ToogleImage[selectedInfoBall], selectedInfoBall);
             ProgressBarRect[selectedInfoBall].localScale = ClickSize;
@@ -203,7 +203,7 @@ public class ToggleInfoButtonsScript : MonoBehaviour
         {
             ProgressBarRect[_select].localScale = DefaultSize;
             DescriptionImage[_select].SetActive(false);
-            elseCounter++;
+            unselectedCount++;
         }
     }
 }

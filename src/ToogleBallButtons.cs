@@ -22,22 +22,22 @@ public class ToogleBallButtons : MonoBehaviour
 
     public void OnClick()
     {
-        int getData = 0;
+        int index = 0;
         foreach (var item in ToogleImage)
         {
             if (item.gameObject == EventSystem.current.currentSelectedGameObject)
             {
                 item.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
-                item.sprite = ActiveOnSprites[getData];
-                selectedBall = getData;
+                item.sprite = ActiveOnSprites[index];
+                selectedBall = index;
             }
             else
             {
                 // Unselected balls are dimmed to 60% alpha with their inactive sprite.
                 item.color = new Color(1, 1, 1, 0.6f);
-                item.sprite = ActiveOffSprites[getData];
+                item.sprite = ActiveOffSprites[index];
             }
-            getData++;
+            index++;
         }
     }
 }
