@@ -33,14 +33,14 @@ public class ExplosiveBoxScript : MonoBehaviour
     {
         if (collision.tag == "BackGround")
             return;
-        float _TriggerForce = KineticEnergy(thisRigidBody);
-        float Power;
+        float boxEnergy = KineticEnergy(thisRigidBody);
+        float targetEnergy;
         Rigidbody2D targetRb = collision.gameObject.GetComponent<Rigidbody2D>();
         if (targetRb != null)
-            Power = KineticEnergy(targetRb);
+            targetEnergy = KineticEnergy(targetRb);
         else
-            Power = 0f;
-        if (Mathf.Abs(_TriggerForce - Power) > TriggerForce)
+            targetEnergy = 0f;
+        if (Mathf.Abs(boxEnergy - targetEnergy) > TriggerForce)
         {
             SceneScript.explosiveBoxCount++;
             ExplosionGameObject.transform.parent = currentTransform;
