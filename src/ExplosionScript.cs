@@ -21,9 +21,8 @@ public class ExplosionScript : MonoBehaviour
         if (_rigidbody != null)
         {
             if ((collision.position - this.transform.position).normalized.magnitude != 0f)
-                if ((collision.position - this.transform.position).normalized.magnitude != 0f)
-                    _rigidbody.velocity = Power * 20f * (collision.position - this.transform.position).normalized /
-                                          (collision.position - this.transform.position).normalized.magnitude;
+                _rigidbody.velocity = Power * 20f * (collision.position - this.transform.position).normalized /
+                                      (collision.position - this.transform.position).normalized.magnitude;
         }
     }
     void OnTriggerEnter2D(Collider2D collision)
